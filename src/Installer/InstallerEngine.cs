@@ -82,8 +82,7 @@ namespace Installer_KidLensDALVEZA
 
                 if (File.Exists(tempPath))
                 {
-                    System.Diagnostics.FileVersionInfo versionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(tempPath);
-                    string version = versionInfo.FileVersion;
+                    string version = System.Diagnostics.FileVersionInfo.GetVersionInfo(tempPath).FileVersion;
                     try { File.Delete(tempPath); } catch { }
                     return version;
                 }
